@@ -46,9 +46,9 @@ public class Trigger : MonoBehaviour
 
     public virtual void OnTriggerStay(Collider other)
     {
-        // OnTriggerStay fires on every physics step while the colliders overlap, so this block can
-        // run again during one contact.
-        if (other.tag == "lose")
+        // OnTriggerStay fires on every physics step while the colliders overlap, so this block runs
+        // only until the game over is shown.
+        if (other.tag == "lose" && gameover.active == false)
         {
 
 

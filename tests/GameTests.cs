@@ -129,12 +129,12 @@ public class GameTests
     public void GameOverStoresTheScore(float highScore, string shown)
     {
         PlayerPrefs.SetFloat("highScore", highScore);
-        Game("click play", "frames 10", "touch point", "touch lose", "frames 1");
+        Game("click play", "frames 10", "touch point", "touch lose", "touch lose", "frames 1");
         Assert.Equal(1, PlayerPrefs.GetInt("curScore"));
         Assert.Equal(Math.Max(highScore, 1), PlayerPrefs.GetFloat("highScore"));
         Assert.Equal(shown, host.trigger.highScore.text);
         Assert.Equal(highScore > 0, host.control.Player.transform.position.y == 0);
-        Assert.Contains("PlayOneShot gameover", output.ToString());
+        Assert.Equal(2, output.ToString().Split("PlayOneShot gameover").Length);
         Assert.True(host.trigger.gameover.active);
         Assert.False(host.control.startGame);
     }
