@@ -37,9 +37,6 @@ public class Control : MonoBehaviour
     public virtual void Update()
     {
 
-        // Every comparison against this flag is a plain check for true.
-        var DoNotDestroy = true;
-
         // localEulerAngles comes back as a copy, so only its z is changed and the whole vector is
         // written back.
         var _angle = Angle;
@@ -58,18 +55,18 @@ public class Control : MonoBehaviour
 
 
 
-        if (Menu.active == DoNotDestroy)
+        if (Menu.active)
             Score.SetActive(false);
         else
             Score.SetActive(true);
 
 
-        if (startGame == DoNotDestroy)
+        if (startGame)
         {
 
             // Trigger sets Landed on ground contact, which flips the orbit direction; releasing
             // the button clears it again.
-            if (Landed == DoNotDestroy)
+            if (Landed)
                 centerPoint.transform.Rotate(Vector3.forward * Speed * Time.deltaTime);
             else
                 centerPoint.transform.Rotate(Vector3.forward * -Speed * Time.deltaTime);
