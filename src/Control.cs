@@ -39,10 +39,9 @@ public class Control : MonoBehaviour
 
         // localEulerAngles comes back as a copy, so only its z is changed and the whole vector is
         // written back.
-        var _angle = Angle;
-        var _Player_transform_LocalEulerAngles = Player.transform.localEulerAngles;
-        _Player_transform_LocalEulerAngles.z = _angle;
-        Player.transform.localEulerAngles = _Player_transform_LocalEulerAngles;
+        var angles = Player.transform.localEulerAngles;
+        angles.z = Angle;
+        Player.transform.localEulerAngles = angles;
 
         if (Input.GetKey(KeyCode.Escape))
             Application.Quit();
@@ -81,10 +80,9 @@ public class Control : MonoBehaviour
             {
                 // Released: the player eases out toward height 4.8 and the camera zooms out toward
                 // size 10, both faster at higher Speed.
-                var _Player_transform_localPosition_y = Mathf.Lerp(Player.transform.localPosition.y, 4.8f, Time.deltaTime * Speed / 15);
-                var _Player_transform_localPosition = Player.transform.localPosition;
-                _Player_transform_localPosition.y = _Player_transform_localPosition_y;
-                Player.transform.localPosition = _Player_transform_localPosition;
+                var position = Player.transform.localPosition;
+                position.y = Mathf.Lerp(position.y, 4.8f, Time.deltaTime * Speed / 15);
+                Player.transform.localPosition = position;
                 cam.orthographicSize = Mathf.Lerp(cam.orthographicSize, 10, Time.deltaTime * Speed / 20);
 
 
@@ -103,10 +101,9 @@ public class Control : MonoBehaviour
             {
                 // Held: the player dives at a constant rate toward 2.1, the camera closes in to 5
                 // and the tilt heads for -45.
-                var _Player_transform_localPosition_y2 = Mathf.MoveTowards(Player.transform.localPosition.y, 2.1f, Time.deltaTime * Speed / 15);
-                var _Player_transform_localPosition2 = Player.transform.localPosition;
-                _Player_transform_localPosition2.y = _Player_transform_localPosition_y2;
-                Player.transform.localPosition = _Player_transform_localPosition2;
+                var position = Player.transform.localPosition;
+                position.y = Mathf.MoveTowards(position.y, 2.1f, Time.deltaTime * Speed / 15);
+                Player.transform.localPosition = position;
                 cam.orthographicSize = Mathf.MoveTowards(cam.orthographicSize, 5, Time.deltaTime * 5);
 
 

@@ -34,7 +34,7 @@ public class Trigger : MonoBehaviour
         }
         else
         {
-            ScoreGUI.transform.gameObject.SetActive(false);
+            ScoreGUI.gameObject.SetActive(false);
             highScore.text = "Score: " + Score;
             transform.position = new Vector3(0, 0, 0);
         }
@@ -79,10 +79,9 @@ public class Trigger : MonoBehaviour
 
             // The pickup's parent is turned to a random y angle, so the same pickup reappears
             // elsewhere on the orbit.
-            var _Random_Range = Random.Range(0f, 360f);
-            var _other_transform_parent_transform_localEulerAngles = other.transform.parent.transform.localEulerAngles;
-            _other_transform_parent_transform_localEulerAngles.y = _Random_Range;
-            other.transform.parent.transform.localEulerAngles = _other_transform_parent_transform_localEulerAngles;
+            var angles = other.transform.parent.localEulerAngles;
+            angles.y = Random.Range(0f, 360f);
+            other.transform.parent.localEulerAngles = angles;
 
             Score += 1;
             Time.timeScale += 0.05f;
@@ -93,10 +92,9 @@ public class Trigger : MonoBehaviour
         {
 
 
-            var _Random_Range2 = Random.Range(0f, 360f);
-            var _other_transform_parent_transform_localEulerAngles2 = other.transform.parent.transform.localEulerAngles;
-            _other_transform_parent_transform_localEulerAngles2.y = _Random_Range2;
-            other.transform.parent.transform.localEulerAngles = _other_transform_parent_transform_localEulerAngles2;
+            var angles = other.transform.parent.localEulerAngles;
+            angles.y = Random.Range(0f, 360f);
+            other.transform.parent.localEulerAngles = angles;
 
             // These pickups give 5 points instead of 1.
             Score += 5;

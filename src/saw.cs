@@ -13,10 +13,9 @@ public class saw : MonoBehaviour
 
 
         // Each saw starts at a random y angle on its parent, so hazards differ per run.
-        var _Random_Range = Random.Range(0f, 360f);
-        var _transform_parent_transform_localEulerAngles = transform.parent.transform.localEulerAngles;
-        _transform_parent_transform_localEulerAngles.y = _Random_Range;
-        transform.parent.transform.localEulerAngles = _transform_parent_transform_localEulerAngles;
+        var angles = transform.parent.localEulerAngles;
+        angles.y = Random.Range(0f, 360f);
+        transform.parent.localEulerAngles = angles;
 
         // The int overload leaves out the upper bound, giving a whole drift speed from -20 to 19
         // degrees per second.
@@ -26,7 +25,7 @@ public class saw : MonoBehaviour
     public virtual void Update()
     {
         transform.Rotate(Vector3.forward * Speed * Time.deltaTime);
-        transform.parent.transform.Rotate(Vector3.up * altSpeed * Time.deltaTime);
+        transform.parent.Rotate(Vector3.up * altSpeed * Time.deltaTime);
     }
 
     public virtual void Main()
