@@ -14,7 +14,7 @@ public class Link : MonoBehaviour
 
     public virtual void OpenTwitter()
     {
-        Application.OpenURL(("https://twitter.com/" + Name));
+        Application.OpenURL("https://twitter.com/" + Name);
     }
 
     public virtual void Scene()
